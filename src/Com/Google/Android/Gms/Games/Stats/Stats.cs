@@ -1,0 +1,24 @@
+using Com.Google.Android.Gms.Common.Api;
+
+namespace Com.Google.Android.Gms.Games.Stats
+{
+    /// <summary>
+    /// The second argument is forceReload. Passing false can return cached stats, so pass true
+    /// wherever current values matter.
+    /// </summary>
+    public interface Stats
+    {
+
+        /**
+        * Loads the stats for the currently signed in player. Note that these statistics describe
+        * in-game behavior that can be used to associate a player with different audiences inside the
+        * game. For example, a player who spends a lot of money in the game may not play often whereas
+        * another player may play constantly without spending any money. If forceReload is false, this
+        * call will return cached data. Cached data should only be used to obtain a rough idea of a
+        * player's stats and should not be considered up to date.
+        */
+        PendingResult<Stats_LoadPlayerStatsResultObject> loadPlayerStats(GoogleApiClient arg_GoogleApiClient_1, bool arg_bool_2);
+    }
+
+
+}
