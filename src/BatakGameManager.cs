@@ -2,15 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using DG.Tweening;
-using Cytara.Batak.Enums;
-using Cytara.Batak.GeneralUIView;
-using Cytara.Batak.GeneralUIView.BoardView;
-using Cytara.Batak.GeneralUIView.PopUps.PopupData;
-using Cytara.Batak.PopUps;
-using Cytara.Common;
-using Cytara.Common.Extensions;
-using Cytara.GeneralUIView;
-using UI.Game;
 using UnityEngine;
 
 /// <summary>

@@ -1,5 +1,4 @@
 using valvador.core;
-using valvador.core.data;
 
 /// <summary>
 /// PASS is 0, so default(Bid) is a pass. Numeric bids run from 1 to 13.

@@ -1,5 +1,3 @@
-using valvador.core.data;
-
 public enum BoardViewState
 {
     Wait = 1, 

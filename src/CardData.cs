@@ -1,5 +1,3 @@
-using valvador.core.data;
-
 public enum CardAction
 {
     Add = 1, 
@@ -52,4 +50,21 @@ public enum Holder
     Player_2 = 4,
     Player_3 = 5,
     Player_4 = 6
+}
+
+/// <summary>
+/// One card from init_card. Holder and State hold the int form of a Holder and a CardState.
+/// </summary>
+public class CardData
+{
+    public int Id;
+    public int Type;
+    public int Value;
+    public int Holder;
+    public int State;
+
+    public string ToShortLog()
+    {
+        return (CardType)Type + " " + Id + " (" + Value + ")";
+    }
 }

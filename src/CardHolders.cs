@@ -1,4 +1,3 @@
-using Cytara.Extensions;
 using UnityEngine;
 
 /// <summary>

@@ -1,5 +1,3 @@
-using valvador.core.data;
-
 /// <summary>
 /// Values start at 1, so 0 is not a valid currency.
 /// </summary>

@@ -167,7 +167,7 @@ public class Game : NGame
     {
         DataManagers.Instance.SettingsDataManager.SetRate(true);
         DataManagers.Instance.SettingsDataManager.Save();
-        Application.OpenURL("market://details?id=YOUR_APP_ID");
+        Application.OpenURL(Config.APP_URL_PLAY_STORE);
     }
 
     public void Reset()

@@ -34,12 +34,12 @@ public class GameEndPopupPlayerResultItem : MonoBehaviour
 	{
 		if(value > 0)
 		{
-			TxtTurnScore.color = NColor.RGBToColor(84, 234, 132, 1);
+			TxtTurnScore.color = NColor.RGBToColor(84, 234, 132, 255);
 			 TxtTurnScore.text = "+" + value.ToString();
 		}
 		else
 		{
-			TxtTurnScore.color = NColor.RGBToColor(255, 85, 85, 1);
+			TxtTurnScore.color = NColor.RGBToColor(255, 85, 85, 255);
 			TxtTurnScore.text = value.ToString();
 		}
 	}

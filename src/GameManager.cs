@@ -5,8 +5,6 @@ using System.Linq;
 using DG.Tweening;
 using UnityEngine;
 
-public delegate void OnPlayCardMoveDelegate(Card card, CardMoveAnimationData cardMoveAnimationData);
-
 public class GameManager : BaseGameManager
 {
   public CardManager CardManager;

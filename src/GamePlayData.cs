@@ -1,4 +1,3 @@
-using valvador.core.data;
 using UnityEngine;
 
 public delegate void OnPlayCardMoveDelegate(Card card, CardMoveAnimationData animationData);

@@ -1,5 +1,3 @@
-using valvador.core.data;
-
 /// <summary>
 /// SettingsView maps its toggles to the literals 1 and 2, so these values must not change.
 /// </summary>

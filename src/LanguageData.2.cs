@@ -1,5 +1,3 @@
-using valvador.core.data;
-
 public delegate void SettingsChangeUserLanguageEvent(LanguageId languageId);
 
 public enum LanguageId

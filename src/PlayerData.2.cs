@@ -1,5 +1,3 @@
-using valvador.core.data;
-
 public enum PlayerType
 {
     User = 1,

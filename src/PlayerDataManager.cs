@@ -44,6 +44,12 @@ public class PlayerDataManager : NDataManager
     
     #region DataManager Overrides
 
+    protected override void OnInit()
+    {
+        // The user player follows a change of the user's avatar, so later matches show it too.
+        DataManagers.Instance.AvatarDataManager.OnUserAvatarDataChanged += x => InjectData();
+    }
+
     protected override void OnLoad()
     {
         // Static players must load first, because Reset and InjectData both read them.

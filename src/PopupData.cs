@@ -1,6 +1,3 @@
-using valvador.core.data;
-using valvador.ui.controls.Poopup;
-
 /// <summary>
 /// Members are passed to PopupManager.Show through ToString(). Renaming one changes the popup key.
 /// </summary>

@@ -1,5 +1,3 @@
-using valvador.core.data;
-
 /// <summary>
 /// NONE is 0, so it is the default value.
 /// </summary>

@@ -5,7 +5,6 @@ using valvador.data;
 using valvador.data.managers;
 using valvador.data.managers.score;
 using valvador.data.providers;
-using valvador.ui.static_data;
 
 /// <summary>
 /// Keeps the running total score and sends it to the platform leaderboard.
@@ -38,7 +37,7 @@ public class ScoreDataManager : NScoreDataManager
         var value = GetTotalScore();
         var id = string.Empty;
 
-        id = "LEADERBOARD_ID_PLACEHOLDER";
+        id = GPGSIds.leaderboard_score;
         // Success or failure is only logged; no state changes either way.
         Social.ReportScore(value, id, success =>
         {
@@ -61,7 +60,7 @@ public class ScoreDataManager : NScoreDataManager
         var leaderboard = Social.CreateLeaderboard();
         var id = string.Empty;
 
-        id = "LEADERBOARD_ID_PLACEHOLDER";
+        id = GPGSIds.leaderboard_score;
         leaderboard.id = id;
         // Asynchronous. The callback only logs the loaded scores and stores nothing.
         leaderboard.LoadScores(result =>

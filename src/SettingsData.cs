@@ -1,5 +1,3 @@
-using valvador.core.data;
-
 public enum SocialType
 {    
     Rate = 1

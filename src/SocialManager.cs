@@ -82,7 +82,7 @@ public class SocialManager : NManager
 
 		if (isSignIn)
 		{
-			PlayGamesPlatform.Instance.ShowLeaderboardUI("YOUR_LEADERBOARD_ID");
+			PlayGamesPlatform.Instance.ShowLeaderboardUI(GPGSIds.leaderboard_score);
 		}
 		else
 		{

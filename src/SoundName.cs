@@ -1,5 +1,3 @@
-using valvador.core.data;
-
 /// <summary>
 /// Names reach SoundManager.Play through ToString(). Renaming a member changes the sound key.
 /// </summary>

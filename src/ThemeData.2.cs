@@ -1,4 +1,3 @@
-using valvador.core.data;
 using System;
 
 public enum ThemeType

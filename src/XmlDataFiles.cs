@@ -1,5 +1,3 @@
-using valvador.core.behaviour;
-using valvador.net.resource;
 using valvador.util;
 using UnityEngine;
 
