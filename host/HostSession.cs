@@ -225,6 +225,8 @@ namespace Host
 
         static string Describe(GameObject go, Dictionary<Component, string> clickNames, HashSet<Text> captions, bool withParent)
         {
+            var popup = go.GetComponent<NPopup>();
+            if (popup != null) return "<" + go.name + ">";
             var button = go.GetComponent<Button>();
             if (button != null)
             {

@@ -48,6 +48,32 @@ namespace Tests
 
         public bool Ended { get { return _host.Ended; } }
 
+        /// <summary>Closes the game with quit and starts it again on the same data.</summary>
+        public void Restart(int seed = 1)
+        {
+            Run("quit");
+            Engine.Reset();
+            Start(seed);
+        }
+
+        /// <summary>From the splash to the menu, then into a match, to the user's first bid.</summary>
+        public string StartMatch()
+        {
+            Run("wait 2", "click BtnStartGame", "wait 1");
+            for (int i = 0; i < 20 && !Popups().Contains("SelectBidPopup"); i++) Run("wait 0.5");
+            return Look();
+        }
+
+        public string Popups()
+        {
+            return Look().Split('\n').FirstOrDefault(l => l.StartsWith("popups: ")) ?? "";
+        }
+
+        public static string Line(string screen, string start)
+        {
+            return screen.Split('\n').FirstOrDefault(l => l.StartsWith(start));
+        }
+
         /// <summary>
         /// Plays as a user: bids with the given button, picks spades as trump, plays the first
         /// playable card, and waits, until a popup in stopAt shows.

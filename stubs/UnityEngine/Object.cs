@@ -262,6 +262,14 @@ namespace UnityEngine
             if (was && !now) Engine.OnDeactivated(gameObject);
         }
 
+        public void SetAsLastSibling()
+        {
+            var list = _parent != null ? _parent._children : null;
+            if (list == null) return;
+            list.Remove(this);
+            list.Add(this);
+        }
+
         public Transform Find(string n)
         {
             return _children.Find(c => c.name == n);

@@ -18,7 +18,9 @@ namespace valvador.ui.popup
         {
             NPopup popup = FindPopup(popupName);
 
-            // The first activation wakes the popup, so its listeners are in place before the data.
+            // The newest popup stands on top. The first activation wakes the popup, so its listeners
+            // are in place before the data.
+            popup.transform.SetAsLastSibling();
             popup.gameObject.SetActive(true);
             if (!_openPopups.Contains(popup))
             {
