@@ -59,8 +59,15 @@ namespace Tests
         /// <summary>From the splash to the menu, then into a match, to the user's first bid.</summary>
         public string StartMatch()
         {
-            Run("wait 2", "click BtnStartGame", "wait 1");
-            for (int i = 0; i < 20 && !Popups().Contains("SelectBidPopup"); i++) Run("wait 0.5");
+            Run("wait 2", "click BtnStartGame");
+            return WaitFor("SelectBidPopup");
+        }
+
+        /// <summary>Lets time pass until the popup shows; returns the screen.</summary>
+        public string WaitFor(string popup)
+        {
+            for (int i = 0; i < 100 && !Popups().Contains(popup); i++) Run("wait 0.1");
+            Assert.Contains(popup, Popups());
             return Look();
         }
 
