@@ -324,6 +324,8 @@ namespace UnityEngine
         static object Remap(object value, Dictionary<Object, Object> map)
         {
             if (value is Object o && map.TryGetValue(o, out var mapped)) return mapped;
+            // Listeners added at run time are not part of a copy.
+            if (value is UnityEngine.Events.UnityEvent) return Activator.CreateInstance(value.GetType());
             if (value is IList list && value.GetType().IsGenericType && !(value is Array))
             {
                 var copy = (IList)Activator.CreateInstance(value.GetType());
