@@ -72,6 +72,8 @@ public class ThemeDataManager : NDataManager
     {
         UserDataCollection = NXmlDataProvider.LoadFromResource<UserThemeDataCollection>("data/xml/user/user_theme");
         InjectData();
+        // Subscribers such as ThemeManager follow the default theme again.
+        SelectTheme(UserDataCollection.UserThemeData.ThemeData);
     }
 
     #endregion

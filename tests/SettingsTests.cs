@@ -94,6 +94,7 @@ namespace Tests
             using (var s = new Session())
             {
                 DataManagers.Instance.ScoreDataManager.IncreaseTotalScore(300);
+                DataManagers.Instance.ThemeDataManager.SelectTheme(DataManagers.Instance.ThemeDataManager.DataCollection.DataList.Find(x => x.Id == 1));
                 s.Restart();
                 string screen = s.Run("wait 2", "click BtnSettings", "wait 0.3", "click BtnLanguage", "click BtnReset", "look");
                 Assert.Contains("TxtMessage: Yeni bir oyuna başlamak istediğine emin misin?", screen);
@@ -104,6 +105,8 @@ namespace Tests
                 Assert.Contains("ScoreItemWon/TxtValue: 0", screen);
                 Assert.Contains("TxtRankName: BEGINNER", screen);
 
+                // Matches after the reset deal the default card back again.
+                Assert.Equal("sprites/_themes/cards/card_bg_default", ThemeManager.Instance.GetBoardSprite(ThemeBoardSprite.CardBg).name);
                 s.Restart();
                 Assert.Contains("ScoreItemWon/TxtValue: 0", s.Run("wait 2", "look"));
             }
