@@ -22,7 +22,7 @@ namespace UnityEngine
         public static int Range(int min, int max) { return max <= min ? min : _random.Next(min, max); }
 
         /// <summary>Both ends included, as in the engine.</summary>
-        public static float Range(float min, float max) { return min + (float)_random.NextDouble() * (max - min); }
+        public static float Range(float min, float max) { return min + _random.Next(0, 1000001) / 1000000f * (max - min); }
     }
 
     public enum KeyCode
@@ -54,13 +54,9 @@ namespace UnityEngine
 
     public static class Debug
     {
-        public static bool Enabled = false;
-
-        public static void Log(object message) { Write(message); }
-        public static void LogWarning(object message) { Write(message); }
+        public static void Log(object message) { Console.Error.WriteLine(message); }
+        public static void LogWarning(object message) { Console.Error.WriteLine(message); }
         public static void LogError(object message) { Console.Error.WriteLine(message); }
-
-        static void Write(object message) { if (Enabled) Console.Error.WriteLine(message); }
     }
 
     public class TextAsset : Object
