@@ -73,18 +73,23 @@ namespace Tests
         {
             using (var s = new Session())
             {
-                s.StartMatch();
-                string screen = s.Run("click PASS", "click BtnSettings", "wait 0.3", "click BtnAvatar", "wait 0.3", "look");
+                string screen = s.Run("wait 2", "click BtnSettings", "wait 0.3", "click BtnAvatar", "wait 0.3", "look");
                 Assert.Contains("<AvatarSelectPopup>", screen);
                 Assert.Contains("(ImgAvatar avatar_1)  (ImgSelected)", screen);
-
                 screen = s.Run("click BtnAvatar#5", "click AvatarSelectPopup/BtnOk", "look");
-                Assert.True(screen.Contains("[BtnAvatar]\n(ImgAvatar avatar_4)"), screen);
+                Assert.Contains("[BtnAvatar]\n(ImgAvatar avatar_4)", screen);
+
+                screen = s.Run("click SettingsPopup/BtnClose", "click BtnStartGame", "wait 0.5", "look");
                 Assert.StartsWith("- (ImgAvatar avatar_4)  TxtName: YOU", screen.Split('\n').First(l => l.StartsWith("- (ImgAvatar")));
+
+                // Changed in a match, the user's board follows at once.
+                s.WaitFor("SelectBidPopup");
+                screen = s.Run("click PASS", "click BtnSettings", "wait 0.3", "click BtnAvatar", "wait 0.3", "click BtnAvatar#6", "click AvatarSelectPopup/BtnOk", "look");
+                Assert.StartsWith("- (ImgAvatar avatar_5)  TxtName: YOU", screen.Split('\n').First(l => l.StartsWith("- (ImgAvatar")));
 
                 s.Restart();
                 screen = s.StartMatch();
-                Assert.StartsWith("- (ImgAvatar avatar_4)  TxtName: YOU", screen.Split('\n').First(l => l.StartsWith("- (ImgAvatar")));
+                Assert.StartsWith("- (ImgAvatar avatar_5)  TxtName: YOU", screen.Split('\n').First(l => l.StartsWith("- (ImgAvatar")));
             }
         }
 
