@@ -10,7 +10,6 @@ namespace DG.Tweening
 
     public enum Ease
     {
-        Linear = 1,
         OutQuad = 6,
         OutQuint = 15,
         OutBack = 27
@@ -54,7 +53,6 @@ namespace DG.Tweening
         {
             switch (EaseType)
             {
-                case Ease.Linear: return t;
                 case Ease.OutQuint: return 1 - (float)Math.Pow(1 - t, 5);
                 case Ease.OutBack:
                     const float s = 1.70158f;

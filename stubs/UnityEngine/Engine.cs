@@ -357,15 +357,12 @@ namespace UnityEngine
         int _frame;
         float _resumeTime;
         Coroutine _inner;
-        internal readonly string Name;
         internal bool Done;
 
         internal Coroutine(MonoBehaviour owner, IEnumerator routine)
         {
             _owner = owner;
             _routine = routine;
-            var typeName = routine.GetType().Name;
-            Name = typeName.StartsWith("<") ? typeName.Substring(1, typeName.IndexOf('>') - 1) : typeName;
         }
 
         internal bool Ready

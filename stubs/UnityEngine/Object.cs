@@ -192,16 +192,6 @@ namespace UnityEngine
             return StartCoroutine((IEnumerator)m.Invoke(this, null));
         }
 
-        public void StopCoroutine(string methodName)
-        {
-            _coroutines.RemoveAll(c => c.Name == methodName);
-        }
-
-        public void StopAllCoroutines()
-        {
-            _coroutines.Clear();
-        }
-
         public void InvokeRepeating(string methodName, float time, float repeatRate)
         {
             StartCoroutine(Repeat(Engine.FindMethod(GetType(), methodName), time, repeatRate));
