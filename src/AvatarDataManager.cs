@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using System.Linq;
 using valvador.data;
 using valvador.data.managers;
 using valvador.data.providers;

@@ -1,6 +1,3 @@
-using UnityEngine;
-using UnityEngine.UI;
-using valvador.assets;
 using valvador.ui.view;
 
 /// <summary>
