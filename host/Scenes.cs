@@ -246,19 +246,16 @@ namespace Host
             bid.Buttons_Ihale = BidButtons(bid.transform, "Buttons_Ihale", new[] { Bid.PASS, Bid.Five, Bid.Six, Bid.Seven });
             Fill(bid);
 
-            EndPopup<GameRoundEndPopup>(parent, PopupName.GameRoundEndPopup).PlayerResultItemList = ResultItems(parent, PopupName.GameRoundEndPopup);
-            EndPopup<GameWonPopup>(parent, PopupName.GameWonPopup).PlayerResultItemList = ResultItems(parent, PopupName.GameWonPopup);
-            EndPopup<GameLostPopup>(parent, PopupName.GameLostPopup).PlayerResultItemList = ResultItems(parent, PopupName.GameLostPopup);
+            var round = Make<GameRoundEndPopup>(parent, PopupName.GameRoundEndPopup.ToString(), false);
+            round.PlayerResultItemList = ResultItems(round.transform);
+            var won = Make<GameWonPopup>(parent, PopupName.GameWonPopup.ToString(), false);
+            won.PlayerResultItemList = ResultItems(won.transform);
+            var lost = Make<GameLostPopup>(parent, PopupName.GameLostPopup.ToString(), false);
+            lost.PlayerResultItemList = ResultItems(lost.transform);
         }
 
-        static T EndPopup<T>(Transform parent, PopupName name) where T : NPopup
+        static List<GameEndPopupPlayerResultItem> ResultItems(Transform popup)
         {
-            return Make<T>(parent, name.ToString(), false);
-        }
-
-        static List<GameEndPopupPlayerResultItem> ResultItems(Transform parent, PopupName name)
-        {
-            var popup = parent.Find(name.ToString());
             return Enumerable.Range(1, 4).Select(i => Make<GameEndPopupPlayerResultItem>(popup, "PlayerResultItem_" + i)).ToList();
         }
 

@@ -19,8 +19,7 @@ public class ScoreView : NView
         switch (InfoState)
         {
             case BoardViewInfoState.Bid:
-                var bidViewState = bid == Bid.PASS ? BoardViewBidViewState.Pass : BoardViewBidViewState.Number;
-                TxtTurnScore.text = bidViewState == BoardViewBidViewState.Pass ? TranslationManager.Instance.GetText("btn_pass") : ((int)bid).ToString();
+                TxtTurnScore.text = bid == Bid.PASS ? TranslationManager.Instance.GetText("btn_pass") : ((int)bid).ToString();
                 break;
 
             case BoardViewInfoState.Game:

@@ -259,11 +259,6 @@ namespace UnityEngine
             list.Remove(this);
             list.Add(this);
         }
-
-        public Transform Find(string n)
-        {
-            return _children.Find(c => c.name == n);
-        }
     }
 
     public class RectTransform : Transform
