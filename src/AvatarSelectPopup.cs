@@ -63,7 +63,7 @@ public class AvatarSelectPopup : NPopup
 	{
 		SoundManager.Instance.Play(SoundName.ButtonClick.ToString());
 		PopupManager.Instance.Hide(this);
-		if (_popupData.OnConfirmOk != null)
+		if (_popupData.OnConfirmOk != null && AvatarCarousel.SelectedItem != null)
 		{
 			AvatarSelectPopupCarouselItem selectedItem = AvatarCarousel.SelectedItem as AvatarSelectPopupCarouselItem;
 			_popupData.OnConfirmOk(_popupData,selectedItem.AvatarData);

@@ -62,8 +62,8 @@ public class AvatarSelectPopupCarousel : NCarousel
 	}
 
 	/// <summary>
-	/// Every item is unmarked before the chosen one is marked, so exactly one item shows as
-	/// selected.
+	/// Every item is unmarked before the chosen one, if any, is marked, so at most one item shows
+	/// as selected.
 	/// </summary>
 	public void OnSelectItem(NCarouselItem item)
 	{
@@ -72,6 +72,9 @@ public class AvatarSelectPopupCarousel : NCarousel
 		{
 			inventoryPopupCarouselItem.SetSelected(false);
 		}
-		(_selectedItem as AvatarSelectPopupCarouselItem).SetSelected(true);
+		if (_selectedItem != null)
+		{
+			(_selectedItem as AvatarSelectPopupCarouselItem).SetSelected(true);
+		}
 	}
 }

@@ -146,8 +146,10 @@ public class SettingsDataManager : NDataManager
         {
             Reset();
         }
-        
-        InjectData();
+        else
+        {
+            InjectData();
+        }
     }
     
     protected override void OnSave()
@@ -170,15 +172,14 @@ public class SettingsDataManager : NDataManager
         // Both collections must be loaded, because each link reads the static data.
         UserDataCollection.AppSettingData.AppSettingData = DataCollection.AppSettingData;
         UserDataCollection.GameSettingData.GameType = DataCollection.GameSettingData.GameTypeList.Find(x => x.Id == UserDataCollection.GameSettingData.GameTypeId);
-        // This runs before the generated entries are added, so only ids from the XML list match
-        // here.
-        UserDataCollection.GameSettingData.UserGameRateData.GameRateData = DataCollection.GameSettingData.GameRateDataList.Find(x => x.Id == UserDataCollection.GameSettingData.UserGameRateData.Id);
-        
         // Thresholds are generated only while the user has not rated.
         if (!UserDataCollection.GameSettingData.Rated)
         {
             CreateGameRateDataList();
         }
+        
+        // This runs after the generated entries are added, so a saved generated id matches too.
+        UserDataCollection.GameSettingData.UserGameRateData.GameRateData = DataCollection.GameSettingData.GameRateDataList.Find(x => x.Id == UserDataCollection.GameSettingData.UserGameRateData.Id);
     }
     
     #endregion

@@ -90,6 +90,12 @@ namespace Tests
                 s.Restart();
                 screen = s.StartMatch();
                 Assert.StartsWith("- (ImgAvatar avatar_5)  TxtName: YOU", screen.Split('\n').First(l => l.StartsWith("- (ImgAvatar")));
+
+                // With no allied avatar to choose from, OK closes the popup and keeps the avatar.
+                DataManagers.Instance.AvatarDataManager.DataCollection.DataList.RemoveAll(x => x.Type == (int)AvatarType.Allied);
+                screen = s.Run("click PASS", "click BtnSettings", "wait 0.3", "click BtnAvatar", "wait 0.3", "click AvatarSelectPopup/BtnOk", "look");
+                Assert.Equal("popups: SettingsPopup", Session.Line(screen, "popups: "));
+                Assert.StartsWith("- (ImgAvatar avatar_5)  TxtName: YOU", screen.Split('\n').First(l => l.StartsWith("- (ImgAvatar")));
             }
         }
 
