@@ -14,7 +14,7 @@ namespace Com.Google.Android.Gms.Common.Api
          *
          * @param result The result of the async operation
          */
-        void onResult(R arg_Result_1);
+        void onResult(R result);
     }
 
 

@@ -3,8 +3,7 @@ using Com.Google.Android.Gms.Common.Api;
 namespace Com.Google.Android.Gms.Games.Stats
 {
     /// <summary>
-    /// The second argument is forceReload. Passing false can return cached stats, so pass true
-    /// wherever current values matter.
+    /// A false forceReload can return cached stats, so pass true wherever current values matter.
     /// </summary>
     public interface Stats
     {
@@ -17,7 +16,7 @@ namespace Com.Google.Android.Gms.Games.Stats
         * call will return cached data. Cached data should only be used to obtain a rough idea of a
         * player's stats and should not be considered up to date.
         */
-        PendingResult<Stats_LoadPlayerStatsResultObject> loadPlayerStats(GoogleApiClient arg_GoogleApiClient_1, bool arg_bool_2);
+        PendingResult<Stats_LoadPlayerStatsResultObject> loadPlayerStats(GoogleApiClient apiClient, bool forceReload);
     }
 
 
