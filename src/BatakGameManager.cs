@@ -221,7 +221,7 @@ public class BatakGameManager : GameManager
         //AI select bid
         else
         {
-            yield return new WaitForSeconds(1.1f);
+            yield return new WaitForSeconds(Config.SELECT_BID_TURN_WAIT_TIME);
             //Set player bid 
             this.SetPlayerBoardViewData(
                 this.GetPlayerBoardView(playerId),
@@ -816,7 +816,7 @@ public class BatakGameManager : GameManager
 
             int difVal = playerData.ScoreVm.TurnScore - (int)playerData.ScoreVm.Bid;
 
-            if ((int)playerData.ScoreVm.Bid == 0)
+            if (playerData.ScoreVm.Bid == Bid.PASS)
             {
                 if (difVal > 0)
                 {

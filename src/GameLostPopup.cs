@@ -51,7 +51,7 @@ public class GameLostPopup : NPopup
 			playerResultItem.SetIsWon(playerVm.IsWon);
 
 			// Both branches set visibility explicitly, because rows are reused between shows.
-			if(_popupData.EndGameCount == 1)
+			if(_popupData.EndGameCount == (int)GameCount.One)
 			{
 				playerResultItem.TxtTurnScore.gameObject.SetActive(false);
 			}

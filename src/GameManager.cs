@@ -1363,7 +1363,7 @@ public class GameManager : BaseGameManager
       this.AddPlayedCardToPlayedCardDataCenterList(_currentPlayer, card.Data);
       _collectedPlayerWaiting = this.GetCollectedPlayerWaiting();
 
-      if (_playedCardCount >= 4)
+      if (_playedCardCount >= Config.MAX_PLAYED_CARD_COUNT)
       {
         _playedCardCount = 0;
         _collectedPlayer = _collectedPlayerWaiting;

@@ -1,5 +1,5 @@
 /// <summary>
-/// SettingsView maps its toggles to the literals 1 and 2, so these values must not change.
+/// Saved as an int in the user settings, so these values must not change.
 /// </summary>
 public enum GameTypeId
 {

@@ -44,7 +44,7 @@ public class GameWonPopup : NPopup
             playerResultItem.SetIsWon(playerVm.IsWon);
 
             // A single-game match hides turn scores. Any longer match shows them for every player.
-            if (_popupData.EndGameCount == 1)
+            if (_popupData.EndGameCount == GameCount.One.ToInt())
             {
                 playerResultItem.TxtTurnScore.gameObject.SetActive(false);
             }

@@ -237,7 +237,7 @@ public class IhaleGameManager : GameManager
         }
         else
         {
-            yield return new WaitForSeconds(1.1f);
+            yield return new WaitForSeconds(Config.SELECT_BID_TURN_WAIT_TIME);
 
             var boardView = GetPlayerBoardView(playerId);
 
@@ -380,16 +380,16 @@ public class IhaleGameManager : GameManager
             if (hasUpper)
             {
                 // Bids are capped at 7 whichever way HasUpper is set.
-                if (finalPoint > 7)
+                if (finalPoint > Config.MAX_BID_FOR_IHALE_WITH_HASUPPER)
                 {
-                    finalPoint = 7;
+                    finalPoint = Config.MAX_BID_FOR_IHALE_WITH_HASUPPER;
                 }
             }
             else
             {
-                if (finalPoint > 7)
+                if (finalPoint > Config.MAX_BID_FOR_IHALE_WITHOUT_HASUPPER)
                 {
-                    finalPoint = 7;
+                    finalPoint = Config.MAX_BID_FOR_IHALE_WITHOUT_HASUPPER;
                 }
             }
 

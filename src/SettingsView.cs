@@ -70,9 +70,8 @@ public class SettingsView : NView
     {
         SoundManager.Instance.Play(SoundName.ButtonClick.ToString());
 
-        // Maps the sender by reference: the Batak toggle is 1 and any other toggle is 2. These
-        // literals must match GameTypeId.
-        GameTypeId gameTypeId = (GameTypeId)(obj == ToogleGameTypeBatak ? 1 : 2);
+        // Maps the sender by reference: the Batak toggle is Batak and any other toggle is Ihale.
+        GameTypeId gameTypeId = obj == ToogleGameTypeBatak ? GameTypeId.Batak : GameTypeId.Ihale;
 
         if (gameTypeId == GameTypeId.Batak)
         {
