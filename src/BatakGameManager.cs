@@ -374,7 +374,7 @@ public class BatakGameManager : GameManager
         // Once TurnScore reaches Bid + 2, the AI only plays its smallest card.
         if (!this.AllowPlayBestCard())
         {
-            return card = this.GetSmallestCard(sourceList);
+            return this.GetSmallestCard(sourceList);
         }
 
         bool hasKozInThePlayedCardDataCenterList = this.HasKozInThePlayedCardDataCenterList();
@@ -473,7 +473,7 @@ public class BatakGameManager : GameManager
 
         if (!this.AllowPlayBestCard())
         {
-            return card = this.GetSmallestCard(sourceList);
+            return this.GetSmallestCard(sourceList);
         }
 
         if (_firstPlayedCardType == CardType.NONE)
@@ -535,7 +535,7 @@ public class BatakGameManager : GameManager
             else
             {
                 //No koz played for this turn already
-                bool isKozPlayedForThisTurn = _playedCardDataPoolList.Find(x => x.CardData.Type == (int)_koz) != null ? true : false;
+                bool isKozPlayedForThisTurn = _playedCardDataPoolList.Find(x => x.CardData.Type == (int)_koz) != null;
                 // With no _koz card in _playedCardDataPoolList yet, the smallest _koz card is
                 // played.
                 if (!isKozPlayedForThisTurn)
@@ -584,9 +584,7 @@ public class BatakGameManager : GameManager
     {
         PlayerScoreVM scoreVM = this.GetPlayerData(_currentPlayer).ScoreVm;
 
-        bool result = scoreVM.TurnScore < (int)scoreVM.Bid + 2 ? true : false;
-
-        return result;
+        return scoreVM.TurnScore < (int)scoreVM.Bid + 2;
     }
 
     protected override void OnSelectPlayableCards(PlayerId playerId)

@@ -95,7 +95,7 @@ public class CardHolder : NBehaviour
     public bool HasCardType(int type)
     {
         Card card = _cards.Find(x => x.Data.Type == type);       
-        return card != null ? true : false;
+        return card != null;
     }
 
     public void AddCard(Card card)

@@ -124,19 +124,19 @@ public class GameManager : BaseGameManager
 
     _ranks = new Dictionary<PlayerId, int>();
 
-    foreach (var playerId in Enum.GetValues(typeof(PlayerId)))
+    foreach (PlayerId playerId in Enum.GetValues(typeof(PlayerId)))
     {
-      if ((PlayerId)playerId == PlayerId.One)
+      if (playerId == PlayerId.One)
       {
-        _ranks[(PlayerId)playerId] = (currentAchievement != null) ? currentAchievement.Id : -1;
+        _ranks[playerId] = (currentAchievement != null) ? currentAchievement.Id : -1;
       }
       else if (UnityEngine.Random.Range(0, 100) > 50)
       {
-        _ranks[(PlayerId)playerId] = (nextAchievement != null) ? nextAchievement.Id : lastAchievement.Id;
+        _ranks[playerId] = (nextAchievement != null) ? nextAchievement.Id : lastAchievement.Id;
       }
       else
       {
-        _ranks[(PlayerId)playerId] = (prevAchievement != null) ? prevAchievement.Id : firstAchievement.Id;
+        _ranks[playerId] = (prevAchievement != null) ? prevAchievement.Id : firstAchievement.Id;
       }
     }
   }
@@ -345,9 +345,7 @@ public class GameManager : BaseGameManager
         if (DataManagers.Instance.AchievementDataManager.AllowComplete(currentAchievementData, newTotalScore))
         {
           currentAchievementData.IsCompleted = true;
-          string achievementGuid = string.Empty;
-          achievementGuid = currentAchievementData.Guid_Andorid;
-          DataManagers.Instance.AchievementDataManager.ReportAchievementToSocial(achievementGuid, 100);
+          DataManagers.Instance.AchievementDataManager.ReportAchievementToSocial(currentAchievementData.Guid_Andorid, 100);
 
           var rankunlockPopupData = this.CreateRankUnlockPopupData(currentAchievementData, new RankUnlockPopupResultEvent(this.OnOkGameUnlockPopupResult));
           PopupManager.Instance.Show(PopupName.RankUnlockPopup.ToString(), rankunlockPopupData);
@@ -509,7 +507,6 @@ public class GameManager : BaseGameManager
       }
     }
 
-    _playableCards = null;
     _playableCards = new List<Card>();
   }
 
@@ -530,7 +527,7 @@ public class GameManager : BaseGameManager
   {
     var playableCard = _playableCards.Find(x => x.Data.Type == card.Data.Type && x.Data.Id == card.Data.Id);
 
-    return playableCard ? true : false;
+    return playableCard != null;
   }
 
   /// <summary>
@@ -738,11 +735,8 @@ public class GameManager : BaseGameManager
   {
     var card = sourceList.Find(x => x.Data.Type == type && x.Data.Value == value);
     var playedCardData = this.GetPlayedCardDataFromPoolListByValue(type, value);
-    bool cardFound = (card != null) ? true : false;
-    bool playedCardFound = (playedCardData != null) ? true : false;
-    bool inPoolOrInPlayerCardHolder = cardFound || playedCardFound;
 
-    return inPoolOrInPlayerCardHolder;
+    return card != null || playedCardData != null;
   }
 
   /// <summary>
@@ -1091,7 +1085,6 @@ public class GameManager : BaseGameManager
 
   private void SetWonPlayers()
   {
-    _wonPlayerList = null;
     _wonPlayerList = new List<int>();
 
     // Uses == rather than >=, so only the configured last game ranks by TotalScore; earlier games
@@ -1248,7 +1241,6 @@ public class GameManager : BaseGameManager
 
   protected void ResetPlayedCardDataCenterList()
   {
-    _playedCardDataCenterList = null;
     _playedCardDataCenterList = new List<PlayedCardData>();
   }
 
@@ -1266,7 +1258,6 @@ public class GameManager : BaseGameManager
 
   protected void ResetPlayedCardDataPoolList()
   {
-    _playedCardDataPoolList = null;
     _playedCardDataPoolList = new List<PlayedCardData>();
   }
 
@@ -1438,7 +1429,7 @@ public class GameManager : BaseGameManager
   /// </summary>
   private void OnGoogleAdResult(GoogleAdData adData)
   {
-    _isBestDifficultySelected = (adData.AllowGiveReward) ? true : false;
+    _isBestDifficultySelected = adData.AllowGiveReward;
     this.InitForStartGame();
   }
 

@@ -357,7 +357,7 @@ public class IhaleGameManager : GameManager
             {
                 // Range(0, 101) returns 0 to 100, so this passes on 15 of 101 draws when nobody
                 // has bid yet, and on 50 of 101 once a bid exists.
-                var r = UnityEngine.Random.Range(0, 101) < 15 ? true : false;
+                var r = UnityEngine.Random.Range(0, 101) < 15;
 
                 if (r)
                 {
@@ -366,7 +366,7 @@ public class IhaleGameManager : GameManager
             }
             else
             {
-                var r = UnityEngine.Random.Range(0, 101) < 50 ? true : false;
+                var r = UnityEngine.Random.Range(0, 101) < 50;
 
                 if (r)
                 {
@@ -431,41 +431,41 @@ public class IhaleGameManager : GameManager
 
         _selectedBidList.Add(bid);
 
-        foreach (var b in Enum.GetValues(typeof(Bid)))
+        foreach (Bid b in Enum.GetValues(typeof(Bid)))
         {
-            if (IsBidSelected((Bid)b))
+            if (IsBidSelected(b))
             {
                 continue;
             }
 
-            if ((Bid)b == Bid.PASS)
+            if (b == Bid.PASS)
             {
                 continue;
             }
 
-            if ((Bid)b == Bid.One)
+            if (b == Bid.One)
             {
                 continue;
             }
 
-            if ((Bid)b == Bid.Two)
+            if (b == Bid.Two)
             {
                 continue;
             }
 
-            if ((Bid)b == Bid.Three)
+            if (b == Bid.Three)
             {
                 continue;
             }
 
-            if ((Bid)b == Bid.Four)
+            if (b == Bid.Four)
             {
                 continue;
             }
 
-            if ((Bid)b < bid)
+            if (b < bid)
             {
-                _selectedBidList.Add((Bid)b);
+                _selectedBidList.Add(b);
             }
         }
     }
@@ -486,19 +486,19 @@ public class IhaleGameManager : GameManager
         var cardType = CardType.Club;
         var max = d[cardType];
 
-        foreach (var item in Enum.GetValues(typeof(CardType)))
+        foreach (CardType item in Enum.GetValues(typeof(CardType)))
         {
-            if ((CardType)item == CardType.NONE)
+            if (item == CardType.NONE)
             {
                 continue;
             }
 
-            var value = d[(CardType)item];
+            var value = d[item];
 
             if (value > max)
             {
                 max = value;
-                cardType = (CardType)item;
+                cardType = item;
             }
         }
 
@@ -755,10 +755,8 @@ public class IhaleGameManager : GameManager
         {
             var d = new Dictionary<CardType, int>();
 
-            foreach (var item in Enum.GetValues(typeof(CardType)))
+            foreach (CardType cardType in Enum.GetValues(typeof(CardType)))
             {
-                var cardType = (CardType)item;
-
                 if (cardType == CardType.NONE)
                 {
                     continue;
@@ -821,7 +819,7 @@ public class IhaleGameManager : GameManager
             {
                 // Void in the led suit: with no trump in _playedCardDataPoolList the lowest trump
                 // is played.
-                var hasKozInPool = _playedCardDataPoolList.Find(x => x.CardData.Type == _koz.ToInt()) != null ? true : false;
+                var hasKozInPool = _playedCardDataPoolList.Find(x => x.CardData.Type == _koz.ToInt()) != null;
 
                 if (!hasKozInPool)
                 {
@@ -875,7 +873,7 @@ public class IhaleGameManager : GameManager
         var playedCardDateKoz = GetMaxPlayedCardFromCenter(_koz);
         var playedCardDateCT = GetMaxPlayedCardFromCenter(_firstPlayedCardType);
 
-        var isCenterEmpty = centerHolder.Cards.Count == 0 ? true : false;
+        var isCenterEmpty = centerHolder.Cards.Count == 0;
         var hasKozInCenter = HasKozInThePlayedCardDataCenterList();
 
         // Trumps in play: any card may be led.

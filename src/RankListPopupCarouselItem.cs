@@ -25,8 +25,7 @@ public class RankListPopupCarouselItem : NCarouselItem
         // The icon path is built from the Id, so Id 3 loads "sprites\\icons\\ranks\\icon_rank_3".
         // RankUnlockPopup uses the same scheme.
         var imagePath = "sprites\\icons\\ranks\\icon_rank_" + achievementData.Id;
-        var sprite = NAsset.GetSpriteFromPath(imagePath);
-        ImgIconRank.sprite = sprite;
+        ImgIconRank.sprite = NAsset.GetSpriteFromPath(imagePath);
         // Name is a translation key, not display text.
         TxtName.text = TranslationManager.Instance.GetText(_achievementData.Name);
         TxtValue.text = _achievementData.MaxValue.ToFormat();

@@ -31,8 +31,7 @@ public class RankUnlockPopup : NPopup
         // Same icon path scheme as RankListPopupCarouselItem, so the unlock icon matches the list
         // icon.
         var imagePath = "sprites\\icons\\ranks\\icon_rank_" + _popupData.AchievementData.Id;
-        var sprite = NAsset.GetSpriteFromPath(imagePath);
-        ImgIconRank.sprite = sprite;
+        ImgIconRank.sprite = NAsset.GetSpriteFromPath(imagePath);
         TxtTitle_1.text = TranslationManager.Instance.GetText("info_rank_unlock_title");
         TxtTitle_2.text = TranslationManager.Instance.GetText(_popupData.AchievementData.Name);
     }

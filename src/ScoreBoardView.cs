@@ -66,8 +66,7 @@ public class ScoreBoardView : NView
             // For example, rank Id 3 gives "sprites\\icons\\ranks\\icon_rank_3". Each rank Id
             // needs a sprite with that name.
             string spritePath = "sprites\\icons\\ranks\\icon_rank_" + currentAchievementData.Id;
-            Sprite tempSprite = NAsset.GetSpriteFromPath(spritePath);
-            ImgIconRank.sprite = tempSprite;
+            ImgIconRank.sprite = NAsset.GetSpriteFromPath(spritePath);
             ImgIconRank.gameObject.SetActive(true);
             TxtRankName.text = TranslationManager.Instance.GetText(currentAchievementData.Name);
             TxtRankName.alignment = TextAnchor.MiddleLeft;

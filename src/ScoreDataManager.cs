@@ -35,11 +35,8 @@ public class ScoreDataManager : NScoreDataManager
     public void ReportScoreToSocial()
     {
         var value = GetTotalScore();
-        var id = string.Empty;
-
-        id = GPGSIds.leaderboard_score;
         // Success or failure is only logged; no state changes either way.
-        Social.ReportScore(value, id, success =>
+        Social.ReportScore(value, GPGSIds.leaderboard_score, success =>
         {
             if (success)
             {
@@ -58,10 +55,7 @@ public class ScoreDataManager : NScoreDataManager
     public void LoadScoreFromSocial()
     {
         var leaderboard = Social.CreateLeaderboard();
-        var id = string.Empty;
-
-        id = GPGSIds.leaderboard_score;
-        leaderboard.id = id;
+        leaderboard.id = GPGSIds.leaderboard_score;
         // Asynchronous. The callback only logs the loaded scores and stores nothing.
         leaderboard.LoadScores(result =>
         {

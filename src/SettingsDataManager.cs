@@ -116,7 +116,6 @@ public class SettingsDataManager : NDataManager
     /// </summary>
     private void CreateGameRateDataList()
     {
-        var gameRateDataId = UserDataCollection.GameSettingData.UserGameRateData.Id;
         for (int i = 1, count = 1000; i < count; i++)
         {
             var data = CreateGameRateData(i, i * 1000, GameRateState.Waiting);
