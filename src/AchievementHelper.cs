@@ -29,9 +29,9 @@ public static class AchievementHelper
 
     public static AchievementData GetPrevAchievementData(int currentOrder)
     {
-        AchievementData nextAchievementData = DataManagers.Instance.AchievementDataManager.GetAchievementDataByOrder(currentOrder - 1);
+        AchievementData prevAchievementData = DataManagers.Instance.AchievementDataManager.GetAchievementDataByOrder(currentOrder - 1);
 
-        return nextAchievementData;
+        return prevAchievementData;
     }
 
     public static AchievementData GetFirstAchievementData()

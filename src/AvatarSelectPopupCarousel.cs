@@ -68,9 +68,9 @@ public class AvatarSelectPopupCarousel : NCarousel
 	public void OnSelectItem(NCarouselItem item)
 	{
 		_selectedItem = item;
-		foreach (AvatarSelectPopupCarouselItem inventoryPopupCarouselItem in _itemList)
+		foreach (AvatarSelectPopupCarouselItem avatarSelectPopupCarouselItem in _itemList)
 		{
-			inventoryPopupCarouselItem.SetSelected(false);
+			avatarSelectPopupCarouselItem.SetSelected(false);
 		}
 		if (_selectedItem != null)
 		{

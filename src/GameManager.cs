@@ -347,8 +347,8 @@ public class GameManager : BaseGameManager
           currentAchievementData.IsCompleted = true;
           DataManagers.Instance.AchievementDataManager.ReportAchievementToSocial(currentAchievementData.Guid_Andorid, 100);
 
-          var rankunlockPopupData = this.CreateRankUnlockPopupData(currentAchievementData, new RankUnlockPopupResultEvent(this.OnOkGameUnlockPopupResult));
-          PopupManager.Instance.Show(PopupName.RankUnlockPopup.ToString(), rankunlockPopupData);
+          var rankUnlockPopupData = this.CreateRankUnlockPopupData(currentAchievementData, new RankUnlockPopupResultEvent(this.OnOkGameUnlockPopupResult));
+          PopupManager.Instance.Show(PopupName.RankUnlockPopup.ToString(), rankUnlockPopupData);
         }
       }
 

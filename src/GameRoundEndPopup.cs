@@ -33,8 +33,8 @@ public class GameRoundEndPopup : NPopup
 
         // Turn scores are hidden on the first game and on the last game. For example, with
         // EndGameCount 5, they show only for games 2 through 4.
-        var firstGameWon = _popupData.CurrentGameCount == 1;
-        var lastGameWon = _popupData.CurrentGameCount == _popupData.EndGameCount;
+        var isFirstGame = _popupData.CurrentGameCount == 1;
+        var isLastGame = _popupData.CurrentGameCount == _popupData.EndGameCount;
 
         // Result items are matched to players by position, so PlayerResultItemList needs at least
         // as many entries as PlayerVmList.
@@ -49,7 +49,7 @@ public class GameRoundEndPopup : NPopup
             playerResultItem.SetAvatar(playerVm.PlayerData.AvatarData.SpriteName);
             playerResultItem.SetIsWon(playerVm.IsWon);
 
-            if (firstGameWon || lastGameWon)
+            if (isFirstGame || isLastGame)
             {
                 playerResultItem.TxtTurnScore.gameObject.SetActive(false);
             }

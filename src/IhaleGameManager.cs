@@ -86,7 +86,7 @@ public class IhaleGameManager : GameManager
         var cardDataList = DataManagers.Instance.CardDataManager.DataCollection.DataList.GetRange(0, 52);
 
         // Four cards picked by the J, Q, K and A ids; they are spread one per 13-card block below.
-        var jestCardDataList = GetCardDataListFromSourceByIdList(new List<int> { CardId.J.ToInt(), CardId.Q.ToInt(),
+        var highCardDataList = GetCardDataListFromSourceByIdList(new List<int> { CardId.J.ToInt(), CardId.Q.ToInt(),
             CardId.K.ToInt(), CardId.A.ToInt() }, 4, cardDataList);
 
         var difficultyData = DataManagers.Instance.DifficultyDataManager.GetBatakDifficultyData(false);
@@ -106,10 +106,10 @@ public class IhaleGameManager : GameManager
 
         // Each insert shifts what follows, so these cards end at indexes 0, 13, 26 and 39 before
         // the reverse.
-        deck.Insert(0, jestCardDataList[0]);
-        deck.Insert(13, jestCardDataList[1]);
-        deck.Insert(26, jestCardDataList[2]);
-        deck.Insert(39, jestCardDataList[3]);
+        deck.Insert(0, highCardDataList[0]);
+        deck.Insert(13, highCardDataList[1]);
+        deck.Insert(26, highCardDataList[2]);
+        deck.Insert(39, highCardDataList[3]);
 
         // Reversing moves the forced aces and suit cards to the end. With 52 cards the four picked
         // cards then sit at 51, 38, 25 and 12, the last slot of each 13-card block.
@@ -870,8 +870,8 @@ public class IhaleGameManager : GameManager
         var currentPlayerCardHolder = GetCurrentPlayerCardHolder();
         var centerHolder = CardHolders.Center;
 
-        var playedCardDateKoz = GetMaxPlayedCardFromCenter(_koz);
-        var playedCardDateCT = GetMaxPlayedCardFromCenter(_firstPlayedCardType);
+        var maxPlayedKozCard = GetMaxPlayedCardFromCenter(_koz);
+        var maxPlayedFirstTypeCard = GetMaxPlayedCardFromCenter(_firstPlayedCardType);
 
         var isCenterEmpty = centerHolder.Cards.Count == 0;
         var hasKozInCenter = HasKozInThePlayedCardDataCenterList();
@@ -899,9 +899,9 @@ public class IhaleGameManager : GameManager
                 {
                     if (card.Data.Type == _firstPlayedCardType.ToInt())
                     {
-                        if (playedCardDateKoz != null)
+                        if (maxPlayedKozCard != null)
                         {
-                            if (card.Data.Value > playedCardDateKoz.CardData.Value)
+                            if (card.Data.Value > maxPlayedKozCard.CardData.Value)
                             {
                                 AddPlayableCard(card);
                                 hasBiggerType = true;
@@ -958,9 +958,9 @@ public class IhaleGameManager : GameManager
                         {
                             if (card.Data.Type == _firstPlayedCardType.ToInt())
                             {
-                                if (playedCardDateCT != null)
+                                if (maxPlayedFirstTypeCard != null)
                                 {
-                                    if (card.Data.Value > playedCardDateCT.CardData.Value && !hasKozInCenter)
+                                    if (card.Data.Value > maxPlayedFirstTypeCard.CardData.Value && !hasKozInCenter)
                                     {
                                         AddPlayableCard(card);
                                         hasBiggerType = true;
@@ -1007,9 +1007,9 @@ public class IhaleGameManager : GameManager
                     {
                         if (IsCardTypeSameWithKoz(card))
                         {
-                            if (playedCardDateKoz != null)
+                            if (maxPlayedKozCard != null)
                             {
-                                if (card.Data.Value > playedCardDateKoz.CardData.Value)
+                                if (card.Data.Value > maxPlayedKozCard.CardData.Value)
                                 {
                                     AddPlayableCard(card);
                                     hasBiggerType = true;
@@ -1089,9 +1089,9 @@ public class IhaleGameManager : GameManager
                     {
                         if (card.Data.Type == _firstPlayedCardType.ToInt())
                         {
-                            if (playedCardDateCT != null)
+                            if (maxPlayedFirstTypeCard != null)
                             {
-                                if (card.Data.Value > playedCardDateCT.CardData.Value)
+                                if (card.Data.Value > maxPlayedFirstTypeCard.CardData.Value)
                                 {
                                     AddPlayableCard(card);
                                     hasBiggerType = true;
@@ -1136,9 +1136,9 @@ public class IhaleGameManager : GameManager
                 {
                     if (IsCardTypeSameWithKoz(card))
                     {
-                        if (playedCardDateKoz != null)
+                        if (maxPlayedKozCard != null)
                         {
-                            if (card.Data.Value > playedCardDateKoz.CardData.Value)
+                            if (card.Data.Value > maxPlayedKozCard.CardData.Value)
                             {
                                 AddPlayableCard(card);
                             }
@@ -1195,8 +1195,8 @@ public class IhaleGameManager : GameManager
                 }
                 else
                 {
-                    var p_loosed = GetPlayerData(_wonPlayerIdForSelectBid.ToInt());
-                    score = -(p_loosed.ScoreVm.Bid.ToInt() * 10);
+                    var bidWinner = GetPlayerData(_wonPlayerIdForSelectBid.ToInt());
+                    score = -(bidWinner.ScoreVm.Bid.ToInt() * 10);
                 }
             }
 

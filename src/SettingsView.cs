@@ -59,7 +59,7 @@ public class SettingsView : NView
 
         // Must run after the saved game type is known, because it reads the stored GameTypeId
         // rather than the toggles.
-        RefreshToggleHasUpperInteractible();
+        RefreshToggleHasUpperVisibility();
 
         // Reuses the language handler so the labels are set at start as well as on a language
         // change.
@@ -92,7 +92,7 @@ public class SettingsView : NView
             }
         }
 
-        // The type is saved before SetToggleGameType, because RefreshToggleHasUpperInteractible
+        // The type is saved before SetToggleGameType, because RefreshToggleHasUpperVisibility
         // reads the saved value. Reversing the order would show the has-upper row for the previous
         // type.
         DataManagers.Instance.SettingsDataManager.SetUserGameType(gameTypeId.ToInt());
@@ -104,7 +104,7 @@ public class SettingsView : NView
     {
         ToggleGroupGameType.SetSelectedToggle(obj, value);
 
-        RefreshToggleHasUpperInteractible();
+        RefreshToggleHasUpperVisibility();
     }
 
     /// <summary>
@@ -123,10 +123,9 @@ public class SettingsView : NView
     }
 
     /// <summary>
-    /// Shows or hides the has-upper toggle and both labels; it does not change interactivity. They
-    /// are visible only for Ihale.
+    /// Shows or hides the has-upper toggle and both labels. They are visible only for Ihale.
     /// </summary>
-    private void RefreshToggleHasUpperInteractible()
+    private void RefreshToggleHasUpperVisibility()
     {
         GameTypeId gameTypeId = (GameTypeId)DataManagers.Instance.SettingsDataManager.UserDataCollection.GameSettingData.GameTypeId;
         bool show = gameTypeId == GameTypeId.Ihale;
