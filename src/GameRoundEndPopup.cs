@@ -60,7 +60,7 @@ public class GameRoundEndPopup : NPopup
         }
 
         // Shows progress through the match, e.g. "2/5" for game 2 of 5.
-        TxtBtnOk.text = _popupData.CurrentGameCount + "/" + _popupData.EndGameCount; ;
+        TxtBtnOk.text = _popupData.CurrentGameCount + "/" + _popupData.EndGameCount;
         TxtBtnCancel.text = TranslationManager.Instance.GetText("btn_home");
     }
 
